@@ -1,0 +1,7 @@
+namespace Welletec.Pilot.ShellExtensions
+{
+    public interface IPipeServerAddress
+    {
+        string Address { get; }
+    }
+}

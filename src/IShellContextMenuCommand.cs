@@ -1,0 +1,10 @@
+namespace Welletec.Pilot.ShellExtensions
+{
+    public interface IShellContextMenuCommand
+    {
+        string Caption { get; }
+        bool IsVisible { get; }
+        bool IsEnabled { get; }
+        void Invoke();
+    }
+}
