@@ -59,7 +59,10 @@ namespace Welletec.Pilot.ShellExtensions
                 var arg = filePaths.Length == 1 ? filePaths[0] : string.Join(">", filePaths);
                 stream.WriteString(arg);
 
-                stream.WaitForPipeDrain();
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                {
+                    stream.WaitForPipeDrain();
+                }
 
                 var result = stream.ReadByte();
                 if (result == -1)
