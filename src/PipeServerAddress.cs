@@ -13,12 +13,11 @@ namespace Welletec.Pilot.ShellExtensions
 
         public static IPipeServerAddress Build(string pipeName, string filePath)
         {
-            var pipeServerAddress = new PipeServerAddress
+            return new PipeServerAddress
             {
                 Address =
                     ShellClientConstants.GetPilotPipeServerAddress(filePath, pipeName)
             };
-            return pipeServerAddress;
         }
     }
 }

@@ -12,20 +12,17 @@ namespace Welletec.Pilot.ShellExtensions
 
         public static ProjectFileState GetFileState(IPipeServerAddress pipeServerAddress, string filePath)
         {
-            var state = GetFileInfo(pipeServerAddress, ShellClientCommands.GetIconState, filePath);
-            return (ProjectFileState)state;
+            return (ProjectFileState)GetFileInfo(pipeServerAddress, ShellClientCommands.GetIconState, filePath);
         }
 
         public static bool HasHistory(IPipeServerAddress pipeServerAddress, string filePath)
         {
-            var hasHistory = GetFileInfo(pipeServerAddress, ShellClientCommands.GetHistory, filePath);
-            return System.Convert.ToBoolean(hasHistory);
+            return Convert.ToBoolean(GetFileInfo(pipeServerAddress, ShellClientCommands.GetHistory, filePath));
         }
 
         public static bool HasSubscribers(IPipeServerAddress pipeServerAddress, string[] filePaths)
         {
-            var hasSubscribers = GetFileInfo(pipeServerAddress, ShellClientCommands.GetSubscribers, filePaths);
-            return System.Convert.ToBoolean(hasSubscribers);
+            return Convert.ToBoolean(GetFileInfo(pipeServerAddress, ShellClientCommands.GetSubscribers, filePaths));
         }
 
         private static byte GetFileInfo(IPipeServerAddress pipeServerAddress, ShellClientCommands command, string filePath)

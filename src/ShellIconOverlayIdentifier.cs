@@ -16,8 +16,7 @@ namespace Welletec.Pilot.ShellExtensions
         {
             try
             {
-                var canShowOverlay = CanShowOverlay(pwszPath, dwAttrib);
-                return canShowOverlay ? 0 : 1;
+                return CanShowOverlay(pwszPath, dwAttrib) ? S_OK : 1;
             }
             catch (Exception)
             {
